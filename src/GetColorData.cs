@@ -1,0 +1,25 @@
+using UnityEngine;
+using DG.Tweening;
+using DataLoader = CsvDataManager;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using AdsID=AdsID_Develope;
+
+public class GetColorData :MonoBehaviour
+{
+	public UnityEngine.Color nowColor;
+	public string colordata;
+
+	[ContextMenu ("获取颜色")]
+	public void GetColor ()
+	{
+		UnityEngine.Color color = nowColor;
+		colordata = string.Empty;
+		// Truncates rather than rounds: a channel of 0.5 gives 127. Alpha is always written as
+		// 255.
+		colordata = ((int)(color.r * 255)) + ",";
+		colordata += ((int)(color.g * 255)) + ",";
+		colordata += ((int)(color.b * 255)) + ",";
+		colordata += "255";
+	}
+}
