@@ -17,11 +17,8 @@ public class ButtonSoundOnClick : MonoBehaviour, IPointerDownHandler {
 
     }
 
-    /// <summary>
-    /// No sound is played here; pressing only satisfies the pointer handler.
-    /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
-    
+        source.Play();
     }
 }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
-using DataLoader = CsvDataManager;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using AdsID=AdsID_Develope;
 
 public class GetColorData :MonoBehaviour
 {

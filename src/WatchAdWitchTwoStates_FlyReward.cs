@@ -1,10 +1,8 @@
 using UnityEngine;
 using DG.Tweening;
 using System;
-using DataLoader = CsvDataManager;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using AdsID=AdsID_Develope;
 
 ///<Summary>
 ///

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using ExtensityMethodLibrary;
 using WelbeVel;
 
 using PromotSystem;
@@ -184,6 +183,9 @@ public class SDKManager : MonoBehaviour
     #region BillSystem methods
     private void InitBill()
     {
+        InitCanRestoreFlag();
+        Unibiller.onPurchaseComplete += OnBuy;
+        Unibiller.onTransactionsRestored += onTransactionsRestoredEvent;
     }
 
     public void BillItem(SDKComponent target, string id)
