@@ -20,8 +20,9 @@ namespace DG.Tweening
 
         static IEnumerator Wait(float delay, TweenCallback callback, bool ignoreTimeScale)
         {
-            float end = (ignoreTimeScale ? Time.realtimeSinceStartup : Time.time) + delay;
-            while ((ignoreTimeScale ? Time.realtimeSinceStartup : Time.time) < end) yield return null;
+            System.Func<float> now = () => ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
+            float end = now() + delay;
+            while (now() < end) yield return null;
             callback();
         }
     }

@@ -115,11 +115,7 @@ namespace UnityEngine
         /// <summary>A new, empty world: objects, timers, clocks and PlayerPrefs go, with no lifecycle calls.</summary>
         public static void Reset()
         {
-            foreach (var go in world)
-            {
-                go.destroyed = true;
-                go.components.ForEach(c => c.destroyed = true);
-            }
+            world.ForEach(go => go.MarkDestroyed());
             world.Clear();
             invokes.Clear();
             coroutines.Clear();

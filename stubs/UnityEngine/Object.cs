@@ -50,8 +50,7 @@ namespace UnityEngine
             if (go.activeSelf)
                 foreach (var m in go.components.OfType<MonoBehaviour>().ToList()) m.Call("OnDisable");
             go.transform.SetParent(null);
-            go.destroyed = true;
-            go.components.ForEach(c => c.destroyed = true);
+            go.MarkDestroyed();
             Engine.world.Remove(go);
         }
 
@@ -82,6 +81,12 @@ namespace UnityEngine
             transform = new Transform { gameObject = this };
             components.Add(transform);
             if (live) Engine.world.Add(this);
+        }
+
+        internal void MarkDestroyed()
+        {
+            destroyed = true;
+            components.ForEach(c => c.destroyed = true);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
