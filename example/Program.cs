@@ -65,6 +65,9 @@ static class Program
         Engine.Frame();
         Say("promo banner after the event screen closed", PromotSystemManagers.IsInShowingBanner());
         banner.gameObject.SetActive(false);
+        banner.gameObject.SetActive(true);
+        Say("banner shown again when re-enabled", IronSourceAdsManagers.IsWantShowShowBanner());
+        banner.gameObject.SetActive(false);
 
         Say("4. Interstitials");
         sdk.ShowInterstitialAds(SDKManager.InterstitialAdsType.InterstitialAd);

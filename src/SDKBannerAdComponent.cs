@@ -18,6 +18,7 @@ public class SDKBannerAdComponent : SDKComponent {
     /// forced regardless of readiness.
     /// </summary>
     private static bool hasInitAdmob = false;
+    private bool started = false;
 
     public bool isBannerAdReadyFlag {
         get {
@@ -27,6 +28,9 @@ public class SDKBannerAdComponent : SDKComponent {
 
     void OnEnable()
     {
+        // Start loads the first time; a later enable loads again what OnDisable closed.
+        if (started)
+            LoadBannerAd();
     }
 
     void OnDisable()
@@ -36,6 +40,7 @@ public class SDKBannerAdComponent : SDKComponent {
 
     void Start()
     {
+        started = true;
         LoadBannerAd();
     }
 

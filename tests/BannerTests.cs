@@ -26,6 +26,7 @@ public class BannerTests : SceneTest
         Assert.False(IronSourceAdsManagers.IsWantShowShowBanner());
 
         banner.gameObject.SetActive(true);
+        Assert.True(IronSourceAdsManagers.IsWantShowShowBanner());
         banner.FreashData();
         Assert.True(IronSourceAdsManagers.IsWantShowShowBanner());
         sdk.CloseAdMobeBannerAllTheTime();
