@@ -38,7 +38,7 @@ public class SDKManager : MonoBehaviour
 	private SDKComponent purchaseResultMessTarget = null;
 	private SDKComponent rewardResultMessTarget = null;
 	private bool _canRestore = false;
-	private GameObject specialPromotBannerOptionBanenr = null;
+	private GameObject specialPromotBannerOptionBanner = null;
 	#endregion
 
 	#region Methods
@@ -84,7 +84,7 @@ public class SDKManager : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        CheckPromotBannerState(specialPromotBannerOptionBanenr);
+        CheckPromotBannerState(specialPromotBannerOptionBanner);
     }
     #endregion
     #region Ad System Methods
@@ -152,16 +152,16 @@ public class SDKManager : MonoBehaviour
         }
     }
 
-    static private bool CheckBannerOptions(IronSourceBannerPosition ironSourceBannnerPosition, IronSourceBannerSize ironSourceBannerSize, ref PromotBannerShowOptions promotBannerOption)
+    static private bool CheckBannerOptions(IronSourceBannerPosition ironSourceBannerPosition, IronSourceBannerSize ironSourceBannerSize, ref PromotBannerShowOptions promotBannerOption)
     {
         bool canUseCurrentShowOptions = true;
         // Any position other than TOP maps to Bottom, and any size other than SMART_BANNER maps to
         // MediumRec. Each mismatch is written back into the ref argument, so a second call with
         // the same inputs returns true.
-        PromotBannerPosition logoPostion = (ironSourceBannnerPosition == IronSourceBannerPosition.TOP) ? PromotBannerPosition.Top : PromotBannerPosition.Bottom;
-        if(promotBannerOption.Position != logoPostion)
+        PromotBannerPosition promotBannerPosition = (ironSourceBannerPosition == IronSourceBannerPosition.TOP) ? PromotBannerPosition.Top : PromotBannerPosition.Bottom;
+        if(promotBannerOption.Position != promotBannerPosition)
         {
-            promotBannerOption.Position = logoPostion;
+            promotBannerOption.Position = promotBannerPosition;
             canUseCurrentShowOptions = false;
         }
 
@@ -572,12 +572,12 @@ public class SDKManager : MonoBehaviour
     public void AddSpecialPromotBannerOptionComponent(SDKBannerAdComponent target)
     {
         Debug.Log("AddSpecialPromotBannerOption " + target.promotBannerOption + " --> Pre Special" 
-            + (specialPromotBannerOptionBanenr != null ? specialPromotBannerOptionBanenr.gameObject.name : " null") + " --> Time " + Time.time);
+            + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.gameObject.name : " null") + " --> Time " + Time.time);
         // Zero means no promo option, and such components are ignored. A later registration
         // replaces an earlier one.
         if (target.promotBannerOption != 0)
         {
-            specialPromotBannerOptionBanenr = target.gameObject;
+            specialPromotBannerOptionBanner = target.gameObject;
         }
     }
     /// <summary>
@@ -587,13 +587,13 @@ public class SDKManager : MonoBehaviour
     public void RemoveSpecialPromotBannerOptionComponent(SDKBannerAdComponent target)
     {
         Debug.Log("RemoveSpecialPromotBannerOption " + target.promotBannerOption + " --> Pre Special"
-            + (specialPromotBannerOptionBanenr != null ? specialPromotBannerOptionBanenr.gameObject.name : " null") + " --> Time " + Time.time);
+            + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.gameObject.name : " null") + " --> Time " + Time.time);
         // Only the component that is currently registered can clear the slot, so closing an older
         // screen does not remove a newer special item.
-        if (specialPromotBannerOptionBanenr != null && specialPromotBannerOptionBanenr == target.gameObject)
+        if (specialPromotBannerOptionBanner != null && specialPromotBannerOptionBanner == target.gameObject)
         {
-            UnLockBanner(specialPromotBannerOptionBanenr);
-            specialPromotBannerOptionBanenr = null;           
+            UnLockBanner(specialPromotBannerOptionBanner);
+            specialPromotBannerOptionBanner = null;           
         }
     }
     #endregion
@@ -714,9 +714,9 @@ public class SDKManager : MonoBehaviour
 
 
     //进入more game Page
-    public void OpenMoreGames(bool publisherPageFlag, string keyWrod = "")
+    public void OpenMoreGames(bool publisherPageFlag, string keyWord = "")
     {
-        AnalyticsEvent.LogEvent(keyWrod + " Click OpenMoreGames  Button --> Publish Page ? " + publisherPageFlag); 
+        AnalyticsEvent.LogEvent(keyWord + " Click OpenMoreGames  Button --> Publish Page ? " + publisherPageFlag); 
         // Both the publisher-page request and a disabled promo system lead to the publisher page.
         // Otherwise the in-house game list opens.
         if (publisherPageFlag || !PromotSystemManagers.Instance().enablePromot)
@@ -846,9 +846,9 @@ namespace WelbeVel.Rateme
             // StarButton.
             for (int i = 0; i < StarRoot.transform.childCount; i++)
             {
-                StarButton enity = StarRoot.transform.GetChild(i).GetComponent<StarButton>();
-                enity.ID = i;
-                enity.Handler = this;
+                StarButton starButton = StarRoot.transform.GetChild(i).GetComponent<StarButton>();
+                starButton.ID = i;
+                starButton.Handler = this;
             }
         }
 
