@@ -8,7 +8,7 @@ public class DailyBonusExample : MonoBehaviour
     public int d;
     public void OnOpen()
     {
-        GameObject g = (GameObject)Instantiate(Resources.Load("DailyBonusCanvas"));
+        Instantiate(Resources.Load("DailyBonusCanvas"));
     }
     public void OneDayLater()
     {

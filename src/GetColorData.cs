@@ -11,13 +11,11 @@ public class GetColorData :MonoBehaviour
 	[ContextMenu ("获取颜色")]
 	public void GetColor ()
 	{
-		UnityEngine.Color color = nowColor;
-		colordata = string.Empty;
 		// Truncates rather than rounds: a channel of 0.5 gives 127. Alpha is always written as
 		// 255.
-		colordata = ((int)(color.r * 255)) + ",";
-		colordata += ((int)(color.g * 255)) + ",";
-		colordata += ((int)(color.b * 255)) + ",";
+		colordata = ((int)(nowColor.r * 255)) + ",";
+		colordata += ((int)(nowColor.g * 255)) + ",";
+		colordata += ((int)(nowColor.b * 255)) + ",";
 		colordata += "255";
 	}
 }

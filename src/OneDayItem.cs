@@ -14,13 +14,11 @@ public class OneDayItem : MonoBehaviour
     /// Base version grants nothing itself and only runs the callback; subclasses supply the reward.
     /// </summary>
     public virtual void GetNomalReward(Action callBack=null) {
-        // Nulling the parameter clears only the local copy, so the caller's delegate is
-        // unaffected.
-        callBack?.Invoke ();callBack = null;
+        callBack?.Invoke ();
     }
     public virtual void GetADsReward(Action callBack = null) {
 
-        callBack?.Invoke();callBack = null;
+        callBack?.Invoke();
     }
     public virtual void SetGetNomalReward(bool isNomal = true) { }
     public virtual void SetWatchAds() { }

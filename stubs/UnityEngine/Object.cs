@@ -67,7 +67,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         readonly bool live;
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get; private set; }
 
         public GameObject(string name = "New Game Object") : this(name, true) { }

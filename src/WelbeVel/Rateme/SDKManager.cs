@@ -281,7 +281,7 @@ public class SDKManager : MonoBehaviour
     }
     public void InitCanRestoreFlag()
     {
-        _canRestore = PlayerPrefs.GetInt("CanRestorePurchaseItem", 0) == 1 ? true : false;
+        _canRestore = PlayerPrefs.GetInt("CanRestorePurchaseItem", 0) == 1;
     }
 
     public int TotalPurchaseCount()
@@ -572,7 +572,7 @@ public class SDKManager : MonoBehaviour
     public void AddSpecialPromotBannerOptionComponent(SDKBannerAdComponent target)
     {
         Debug.Log("AddSpecialPromotBannerOption " + target.promotBannerOption + " --> Pre Special" 
-            + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.gameObject.name : " null") + " --> Time " + Time.time);
+            + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.name : " null") + " --> Time " + Time.time);
         // Zero means no promo option, and such components are ignored. A later registration
         // replaces an earlier one.
         if (target.promotBannerOption != 0)
@@ -587,7 +587,7 @@ public class SDKManager : MonoBehaviour
     public void RemoveSpecialPromotBannerOptionComponent(SDKBannerAdComponent target)
     {
         Debug.Log("RemoveSpecialPromotBannerOption " + target.promotBannerOption + " --> Pre Special"
-            + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.gameObject.name : " null") + " --> Time " + Time.time);
+            + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.name : " null") + " --> Time " + Time.time);
         // Only the component that is currently registered can clear the slot, so closing an older
         // screen does not remove a newer special item.
         if (specialPromotBannerOptionBanner != null && specialPromotBannerOptionBanner == target.gameObject)
