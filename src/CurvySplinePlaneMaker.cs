@@ -25,7 +25,7 @@ public class CurvySplinePlaneMaker : CurvySplineMeshMaker
         var tangents = new Vector4[vertexes.Length];
         var tangentOnEvery = new Vector4(1, 0, 0, 1);
         var normals = new Vector3[vertexes.Length];
-        var normalOnEvery = new Vector3(0, 1, 0);
+        var normalOnEvery = Vector3.up;
 
         for (int i = 0; i < vertexes.Length; i++)
         {

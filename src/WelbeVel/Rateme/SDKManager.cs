@@ -573,9 +573,9 @@ public class SDKManager : MonoBehaviour
     {
         Debug.Log("AddSpecialPromotBannerOption " + target.promotBannerOption + " --> Pre Special" 
             + (specialPromotBannerOptionBanner != null ? specialPromotBannerOptionBanner.name : " null") + " --> Time " + Time.time);
-        // Zero means no promo option, and such components are ignored. A later registration
-        // replaces an earlier one.
-        if (target.promotBannerOption != 0)
+        // Components with no promo option are ignored. A later registration replaces an earlier
+        // one.
+        if (target.promotBannerOption != SDKBannerAdComponent.PromotBannerOption.None)
         {
             specialPromotBannerOptionBanner = target.gameObject;
         }
